@@ -8,8 +8,8 @@ namespace ServiceTray
     {
         /// <summary>
         /// Starts the tray. Unless the settings allow several instances, a second start exits while
-        /// one runs: the running one holds a lock on a file in the temp folder, which another process
-        /// sees under Mono too, unlike a named mutex.
+        /// one runs: the running one holds a lock on a file next to the executable and its settings,
+        /// which another process sees under Mono too, unlike a named mutex.
         /// </summary>
         [STAThread]
         private static void Main()
@@ -20,7 +20,7 @@ namespace ServiceTray
             {
                 try
                 {
-                    instanceLock = new FileStream(Path.Combine(Path.GetTempPath(), "ServiceTray.lock"), FileMode.OpenOrCreate, FileAccess.ReadWrite, FileShare.ReadWrite);
+                    instanceLock = new FileStream(Path.Combine(Path.GetDirectoryName(Application.ExecutablePath), "ServiceTray.lock"), FileMode.OpenOrCreate, FileAccess.ReadWrite, FileShare.ReadWrite);
                     instanceLock.Lock(0, 1);
                 }
                 catch (IOException)
