@@ -114,18 +114,28 @@ namespace Cobra.Custom
     }
 
     /// <summary>
-    /// Text box with a bindable Value, never null, and a lookup button ("...") that appears once
-    /// EditLookup has a handler.
+    /// Text box with a bindable Value, never null, and a lookup button ("...") beside it that
+    /// appears once EditLookup has a handler.
     /// </summary>
-    public class TextEdit : TextBox
+    public class TextEdit : UserControl
     {
-        private readonly Button lookupButton = new Button { Text = "...", Dock = DockStyle.Right, Width = 24, Visible = false };
+        private readonly TextBox textBox = new TextBox { Dock = DockStyle.Fill };
+        private readonly Button lookupButton = new Button
+        {
+            Text = "...",
+            Dock = DockStyle.Right,
+            Width = 24,
+            Font = new System.Drawing.Font("Tahoma", 6.5F),
+            Visible = false,
+        };
+
         private EventHandler editLookup;
 
         public TextEdit()
         {
             DataField = new DataField(this);
             lookupButton.Click += (sender, e) => editLookup?.Invoke(this, EventArgs.Empty);
+            Controls.Add(textBox);
             Controls.Add(lookupButton);
         }
 
@@ -145,8 +155,14 @@ namespace Cobra.Custom
         [Bindable(true)]
         public string Value
         {
-            get { return Text; }
-            set { Text = value ?? string.Empty; }
+            get { return textBox.Text; }
+            set { textBox.Text = value ?? string.Empty; }
+        }
+
+        public AutoCompleteMode AutoCompleteMode
+        {
+            get { return textBox.AutoCompleteMode; }
+            set { textBox.AutoCompleteMode = value; }
         }
 
         public DataField DataField { get; }
@@ -163,7 +179,7 @@ namespace Cobra.Custom
 
         public bool IsNull
         {
-            get { return edit.Text.Length == 0; }
+            get { return edit.Value.Length == 0; }
         }
     }
 }
