@@ -1,3 +1,4 @@
+using System.Configuration;
 using System.Data.SqlClient;
 
 namespace ServiceTray
@@ -32,10 +33,10 @@ namespace ServiceTray
             // 300 seconds applies to establishing the connection, not to command execution.
             sqlConnString.ConnectTimeout = 300;
 #pragma warning disable CC0016 // Source code encoding must be UTF-8
-            // Credentials are fixed here, so every connection uses SQL Server authentication
-            // rather than the Windows login.
-            sqlConnString.UserID = "<DB_USER>";
-            sqlConnString.Password = "<DB_PASSWORD>";
+            // Credentials come from the program's configuration file, so every connection uses
+            // SQL Server authentication rather than the Windows login.
+            sqlConnString.UserID = ConfigurationManager.AppSettings["UserID"];
+            sqlConnString.Password = ConfigurationManager.AppSettings["Password"];
 #pragma warning restore CC0016 // Source code encoding must be UTF-8
 #pragma warning disable CC0016 // Source code encoding must be UTF-8
             sqlConn.ConnectionString = sqlConnString.ConnectionString;
