@@ -29,6 +29,7 @@ namespace ServiceTray
             row.ServerName = ".\\sqlexpress";
             row.CatalogName = "Lorlalia";
             settingsDataSet.Settings.AddSettingsRow(row);
+            object[] defaults = row.ItemArray;
             string settingsPath = Path.GetDirectoryName(Application.ExecutablePath) + @"\Settings.xml";
             try
             {
@@ -38,12 +39,11 @@ namespace ServiceTray
                     string tempString = sr.ReadToEnd();
                     sr.Close();
                     // Clears the default row before reading so the file's row ends up at index
-                    // zero; if the read then fails, the table stays empty and the detached default
-                    // row is returned.
+                    // zero; if the read then fails, the defaults are added again below.
                     settingsDataSet.Settings.Clear();
                     PluginParam.ReadXml(settingsDataSet, tempString);
                     // An empty file table leaves row pointing at the cleared default row, which
-                    // still carries the default server and catalog names.
+                    // holds no data any more; the defaults are added again below.
                     if (settingsDataSet.Settings.Rows.Count > 0)
                     {
                         row = (SettingsDataSet.SettingsRow)settingsDataSet.Settings.Rows[0];
@@ -70,6 +70,12 @@ namespace ServiceTray
                 }
             }
             catch { }
+
+            if (row.RowState == DataRowState.Detached)
+            {
+                settingsDataSet.Settings.Clear();
+                row = (SettingsDataSet.SettingsRow)settingsDataSet.Settings.Rows.Add(defaults);
+            }
 
             return row;
         }

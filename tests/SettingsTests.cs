@@ -189,6 +189,12 @@ namespace ServiceTray.Tests
             });
             SettingsDataSet.SettingsRow read = Saved();
             Assert.Equal(new object[] { sql.Server, string.Empty, 2 }, new object[] { read.ServerName, read.CatalogName, read.UserId });
+
+            // A file without a settings row, or one that cannot be read, gives the defaults.
+            new SettingsDataSet().WriteXml(SqlServerFixture.SettingsPath, System.Data.XmlWriteMode.WriteSchema);
+            Assert.Equal(".\\sqlexpress", Saved().ServerName);
+            File.WriteAllText(SqlServerFixture.SettingsPath, "<SettingsDataSet>");
+            Assert.Equal("Lorlalia", Saved().CatalogName);
         }
     }
 }
