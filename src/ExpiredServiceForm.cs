@@ -59,7 +59,7 @@ namespace ServiceTray
                 AllUserCheckBox.Checked = false;
             }
 
-            if (row.ProcessStatusId == 0)
+            if (row.IsProcessStatusIdNull() || row.ProcessStatusId == 0)
             {
                 ProcessStatusCombo.SelectedIndex = -1;
                 ProcessStatusCombo.Enabled = false;

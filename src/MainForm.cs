@@ -379,7 +379,7 @@ namespace ServiceTray
 
                 // Status id 0 means all statuses: each of ids 1 to 7 is filled in turn, and the
                 // table is overwritten each time, so only the running sum keeps the total.
-                if (row.ProcessStatusId == 0)
+                if (row.IsProcessStatusIdNull() || row.ProcessStatusId == 0)
                 {
                     for (int i = 1; i < 8; i++)
                     {
@@ -400,8 +400,7 @@ namespace ServiceTray
                 if (sumRows > 0)
                 {
                     trayIcon.Icon = Resources.ContractTray_Expired;
-                    // The null test comes second only as a guard; ProcessStatusId was already read
-                    // above.
+                    // The null test repeats the one above, before ProcessStatusId is read.
                     if (row.IsProcessStatusIdNull() || row.ProcessStatusId == 0)
                     {
                         trayIcon.BalloonTipTitle = string.Format("Szervíz programhoz {0} lezáratlan munkalap tartozik", sumRows.ToString());

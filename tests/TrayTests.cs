@@ -105,13 +105,17 @@ namespace ServiceTray.Tests
         [Fact]
         public void CheckExpired_SignalsTheUnclosedWorksheets()
         {
-            sql.WriteSettings();
-            Ui.WithTray(true, tray =>
+            // A settings file without a status id counts every status, as 0 does.
+            foreach (object status in new object[] { 0, System.DBNull.Value })
             {
-                NotifyIcon icon = Ui.Field<NotifyIcon>(tray, "trayIcon");
-                Assert.Equal("Szervíz programhoz 4 lezáratlan munkalap tartozik", icon.Text);
-                Assert.Equal("Szervíz programhoz 4 lezáratlan munkalap tartozik", icon.BalloonTipTitle);
-            });
+                sql.WriteSettings(row => row["ProcessStatusId"] = status);
+                Ui.WithTray(true, tray =>
+                {
+                    NotifyIcon icon = Ui.Field<NotifyIcon>(tray, "trayIcon");
+                    Assert.Equal("Szervíz programhoz 4 lezáratlan munkalap tartozik", icon.Text);
+                    Assert.Equal("Szervíz programhoz 4 lezáratlan munkalap tartozik", icon.BalloonTipTitle);
+                });
+            }
         }
 
         [Fact]

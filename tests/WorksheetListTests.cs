@@ -34,6 +34,14 @@ namespace ServiceTray.Tests
                     Assert.Equal("Béta Bt.", second.Cells["dataGridViewTextBoxColumn1"].Value);
                     Assert.Equal(3, second.Cells["processStatusIdColumn"].Value);
                 }
+
+                // A settings file without a status id lists every status, as 0 does.
+                sql.WriteSettings(row => row["ProcessStatusId"] = System.DBNull.Value);
+                Ui.MenuItem(tray, "Megnyitás").PerformClick();
+                using (ExpiredServiceForm list = Application.OpenForms.OfType<ExpiredServiceForm>().Single())
+                {
+                    Assert.Equal(new[] { 1, 2, 3, 4 }, ListedIds(list));
+                }
             });
         }
 
