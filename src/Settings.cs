@@ -122,7 +122,7 @@ namespace ServiceTray
                 row.ServerName = serverEdit.Value.ToString();
             }
 
-            if (catalogEdit.DataField.IsNull)
+            if (!catalogEdit.DataField.IsNull)
             {
                 row.CatalogName = catalogEdit.Value.ToString();
             }
