@@ -160,7 +160,10 @@ namespace ServiceTray
                 // An empty combo passes 0, the same value the settings use for no filter.
                 serviceWorksheetTableAdapter.Fill(mainFormDataSet.ServiceWorksheet,processStatusId, userId);
             }
-            catch (Exception) { }
+            catch (Exception ex)
+            {
+                CMessageBox.Warning(this, "Adatbetöltési hiba!", ex.Message);
+            }
             finally
             {
                 // Runs even after a failed fill, leaving the shared connection closed between
