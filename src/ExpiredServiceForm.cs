@@ -96,14 +96,15 @@ namespace ServiceTray
 
             sqlConnection = conn.GetConnectionString();
 
-            // ReFill closes this shared connection in its finally block; later fills rely on the
-            // table adapter opening a closed connection itself.
+            // Closed again after the worker fill, since ReFill returns before its finally block in
+            // demo mode; later fills rely on the table adapter opening a closed connection itself.
             sqlConnection.Open();
 
             serviceWorksheetTableAdapter.Connection = sqlConnection;
             serviceWorkerTableAdapter.Connection = sqlConnection;
 
             serviceWorkerTableAdapter.Fill(this.mainFormDataSet.ServiceWorker,0);
+            sqlConnection.Close();
         }
         }
 

@@ -88,6 +88,11 @@ namespace ServiceTray
                 CheckExpired(); // lezáratlan munkalap vizsgálata
             }
             catch { }
+            finally
+            {
+                // CheckExpired returns before its own close in demo mode or without the tables.
+                sqlConnection.Close();
+            }
         }
 
         protected override void OnLoad(EventArgs e)
@@ -295,6 +300,10 @@ namespace ServiceTray
                 {
                     CMessageBox.Warning(this, "Hibás adatbázis azonosítás!");
                 }                
+                finally
+                {
+                    sqlConnection.Close();
+                }
             }
 
             // Runs even when the dialog was cancelled, re-evaluating menu items against the

@@ -231,6 +231,7 @@ namespace ServiceTray
 
             serviceWorkerTableAdapter.Connection = sqlConnection;
             serviceWorkerTableAdapter.Fill(mainFormDataSet.ServiceWorker, row.UserId);
+            sqlConnection.Close();
 
             if (mainFormDataSet.ServiceWorker.Rows.Count > 0)
             {
@@ -258,7 +259,8 @@ namespace ServiceTray
                 ConnectionConfig conn = new ConnectionConfig();
                 conn.ServerName = serverEdit.Value.ToString();
                 conn.CatalogName = catalogEdit.Value.ToString();
-                conn.GetConnectionString().Open();
+                using (SqlConnection testConnection = conn.GetConnectionString())
+                    testConnection.Open();
                 CMessageBox.Warning(this, "Adatbázis azonosítás sikeres!");
             }
             catch
