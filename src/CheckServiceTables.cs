@@ -39,7 +39,7 @@ namespace ServiceTray
 #pragma warning disable CC0016 // Source code encoding must be UTF-8
                     var conn = new ConnectionConfig {ServerName = row.ServerName, CatalogName = row.CatalogName};
 
-                    Conn = conn.GetConnectionString();
+                    Conn = conn.GetConnection();
 
                     Conn.Open();
 

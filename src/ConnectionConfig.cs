@@ -21,9 +21,9 @@ namespace ServiceTray
         }
 
         /// <summary>
-        /// Returns an unopened connection, not a string; the caller opens and closes it.
+        /// Returns an unopened connection; the caller opens and closes it.
         /// </summary>
-        public SqlConnection GetConnectionString()
+        public SqlConnection GetConnection()
         {
             var sqlConnString = new SqlConnectionStringBuilder();
             var sqlConn = new SqlConnection();

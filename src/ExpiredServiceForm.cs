@@ -94,7 +94,7 @@ namespace ServiceTray
             conn.ServerName = row.ServerName;
             conn.CatalogName = row.CatalogName;
 
-            sqlConnection = conn.GetConnectionString();
+            sqlConnection = conn.GetConnection();
 
             // Closed again after the worker fill, since ReFill returns before its finally block in
             // demo mode; later fills rely on the table adapter opening a closed connection itself.

@@ -79,7 +79,7 @@ namespace ServiceTray
                 {
                     conn.ServerName = row.ServerName;
                     conn.CatalogName = row.CatalogName;
-                    sqlConnection = conn.GetConnectionString();
+                    sqlConnection = conn.GetConnection();
                     sqlConnection.Open();
                 }
 
@@ -278,7 +278,7 @@ namespace ServiceTray
                     {
                         conn.ServerName = row.ServerName;
                         conn.CatalogName = row.CatalogName;
-                        sqlConnection = conn.GetConnectionString();
+                        sqlConnection = conn.GetConnection();
                         // A failed Open lands in the catch below and is reported as a database
                         // identification error.
                         sqlConnection.Open();

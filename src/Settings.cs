@@ -226,7 +226,7 @@ namespace ServiceTray
 
             conn.ServerName = serverEdit.Value.ToString();
             conn.CatalogName = catalogEdit.Value.ToString();
-            sqlConnection = conn.GetConnectionString();
+            sqlConnection = conn.GetConnection();
             sqlConnection.Open();
 
             serviceWorkerTableAdapter.Connection = sqlConnection;
@@ -259,7 +259,7 @@ namespace ServiceTray
                 ConnectionConfig conn = new ConnectionConfig();
                 conn.ServerName = serverEdit.Value.ToString();
                 conn.CatalogName = catalogEdit.Value.ToString();
-                using (SqlConnection testConnection = conn.GetConnectionString())
+                using (SqlConnection testConnection = conn.GetConnection())
                     testConnection.Open();
                 CMessageBox.Warning(this, "Adatbázis azonosítás sikeres!");
             }

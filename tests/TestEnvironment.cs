@@ -68,7 +68,7 @@ namespace ServiceTray.Tests
 
         public void Execute(string sql, params object[] values)
         {
-            using (SqlConnection connection = new ConnectionConfig { ServerName = Server, CatalogName = Catalog }.GetConnectionString())
+            using (SqlConnection connection = new ConnectionConfig { ServerName = Server, CatalogName = Catalog }.GetConnection())
             using (SqlCommand command = new SqlCommand(sql, connection))
             {
                 for (int i = 0; i < values.Length; i++)
