@@ -33,19 +33,19 @@ namespace ServiceTray
             {
                 // Starts as an unopened connection so the finally block can close it even if
                 // building the configured one throws.
-                var Conn = new SqlConnection();
+                var sqlConnection = new SqlConnection();
                 try
                 {
 #pragma warning disable CC0016 // Source code encoding must be UTF-8
                     var conn = new ConnectionConfig {ServerName = row.ServerName, CatalogName = row.CatalogName};
 
-                    Conn = conn.GetConnection();
+                    sqlConnection = conn.GetConnection();
 
-                    Conn.Open();
+                    sqlConnection.Open();
 
                     using (var cmd = new SqlCommand())
                     {
-                        cmd.Connection = Conn;
+                        cmd.Connection = sqlConnection;
                         cmd.Parameters.Clear();
 
                         cmd.CommandText = "SELECT Id FROM [dbo].[ServiceWorksheet]";
@@ -58,15 +58,14 @@ namespace ServiceTray
                     }
                 }
 #pragma warning restore CC0016 // Source code encoding must be UTF-8
-                catch (Exception e)
+                catch
                 {
                     // The exception is absorbed; callers only see false.
-                    var s = e.Message;
                 }
 
                 finally
                 {
-                    Conn.Close();
+                    sqlConnection.Close();
                 }
             }
 
