@@ -55,7 +55,7 @@ namespace ServiceTray
         private RadioButton SelectedUserRadioBtn;
         private RadioButton AllUserRadioBtn;
         private TextEdit MessageCenterPathEdit;
-        private Label DebitLabel;
+        private Label ServiceLabel;
         private Label MessageCenterLabel;
         private TextEdit DbCreatorPathEdit;
         private Label DbCreatorLabel;
@@ -356,7 +356,7 @@ namespace ServiceTray
             this.ServicePathEdit = new Cobra.Custom.TextEdit();
             this.ProgramPathGroupBox = new System.Windows.Forms.GroupBox();
             this.MessageCenterPathEdit = new Cobra.Custom.TextEdit();
-            this.DebitLabel = new System.Windows.Forms.Label();
+            this.ServiceLabel = new System.Windows.Forms.Label();
             this.MessageCenterLabel = new System.Windows.Forms.Label();
             this.DbCreatorPathEdit = new Cobra.Custom.TextEdit();
             this.DbCreatorLabel = new System.Windows.Forms.Label();
@@ -558,7 +558,7 @@ namespace ServiceTray
             // ProgramPathGroupBox
             // 
             this.ProgramPathGroupBox.Controls.Add(this.MessageCenterPathEdit);
-            this.ProgramPathGroupBox.Controls.Add(this.DebitLabel);
+            this.ProgramPathGroupBox.Controls.Add(this.ServiceLabel);
             this.ProgramPathGroupBox.Controls.Add(this.MessageCenterLabel);
             this.ProgramPathGroupBox.Controls.Add(this.DbCreatorPathEdit);
             this.ProgramPathGroupBox.Controls.Add(this.DbCreatorLabel);
@@ -582,14 +582,14 @@ namespace ServiceTray
             this.MessageCenterPathEdit.TabIndex = 25;
             this.MessageCenterPathEdit.EditLookup += new System.EventHandler(this.MessageCenterPathEdit_EditLookup);
             // 
-            // DebitLabel
+            // ServiceLabel
             // 
-            this.DebitLabel.AutoSize = true;
-            this.DebitLabel.Location = new System.Drawing.Point(5, 17);
-            this.DebitLabel.Name = "DebitLabel";
-            this.DebitLabel.Size = new System.Drawing.Size(88, 13);
-            this.DebitLabel.TabIndex = 24;
-            this.DebitLabel.Text = "Szervíz program:";
+            this.ServiceLabel.AutoSize = true;
+            this.ServiceLabel.Location = new System.Drawing.Point(5, 17);
+            this.ServiceLabel.Name = "ServiceLabel";
+            this.ServiceLabel.Size = new System.Drawing.Size(88, 13);
+            this.ServiceLabel.TabIndex = 24;
+            this.ServiceLabel.Text = "Szervíz program:";
             // 
             // MessageCenterLabel
             // 
