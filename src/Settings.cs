@@ -221,12 +221,11 @@ namespace ServiceTray
 
         private string GetUserName()
         {
-            var sqlConnection = new SqlConnection();
             ConnectionConfig conn = new ConnectionConfig();
 
             conn.ServerName = serverEdit.Value.ToString();
             conn.CatalogName = catalogEdit.Value.ToString();
-            sqlConnection = conn.GetConnection();
+            var sqlConnection = conn.GetConnection();
             sqlConnection.Open();
 
             serviceWorkerTableAdapter.Connection = sqlConnection;
